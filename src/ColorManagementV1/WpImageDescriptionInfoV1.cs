@@ -111,7 +111,7 @@ namespace NWayland.Protocols.ColorManagementV1
                 .Build(),
             typeof(WpImageDescriptionInfoV1),
             ctx => new WpImageDescriptionInfoV1(ctx),
-            defaultDispatchToMainQueue: false,
+            false,
             serverType: typeof(WpImageDescriptionInfoV1.Server),
             serverFactory: static ctx => new Server(ctx));
         /// <summary>

@@ -55,7 +55,7 @@ namespace NWayland.Protocols.ColorManagementV1
                 .Build(),
             typeof(WpImageDescriptionReferenceV1),
             ctx => new WpImageDescriptionReferenceV1(ctx),
-            defaultDispatchToMainQueue: false,
+            false,
             serverType: typeof(WpImageDescriptionReferenceV1.Server),
             serverFactory: static ctx => new Server(ctx));
         /// <summary>

@@ -108,7 +108,7 @@ namespace NWayland.Protocols.ColorManagementV1
                 .Build(),
             typeof(WpImageDescriptionV1),
             ctx => new WpImageDescriptionV1(ctx),
-            defaultDispatchToMainQueue: false,
+            false,
             serverType: typeof(WpImageDescriptionV1.Server),
             serverFactory: static ctx => new Server(ctx));
 

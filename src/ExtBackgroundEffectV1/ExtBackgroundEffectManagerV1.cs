@@ -117,11 +117,11 @@ public sealed class ExtBackgroundEffectManagerV1 : WlProxy, IWlProxyTypeDescript
             "the surface already has a background effect object"
         )
         .Build(),
-        proxyConstructor: typeof(ExtBackgroundEffectManagerV1),
-        proxyFactory: ctx => new ExtBackgroundEffectManagerV1(ctx),
-        isMutable: false,
-        resourceConstructor: typeof(Server),
-        resourceFactory: ctx => new Server(ctx)
+        typeof(ExtBackgroundEffectManagerV1),
+        ctx => new ExtBackgroundEffectManagerV1(ctx),
+        false,
+        typeof(Server),
+        ctx => new Server(ctx)
     );
 
     public sealed class Server : WlResource, IWlProxyTypeDescriptorProvider

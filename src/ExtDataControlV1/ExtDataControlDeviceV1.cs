@@ -187,11 +187,11 @@ public sealed class ExtDataControlDeviceV1 : WlProxy, IWlProxyTypeDescriptorProv
             "source given to set_selection or set_primary_selection was already used before"
         )
         .Build(),
-        proxyConstructor: typeof(ExtDataControlDeviceV1),
-        proxyFactory: ctx => new ExtDataControlDeviceV1(ctx),
-        isMutable: false,
-        resourceConstructor: typeof(Server),
-        resourceFactory: ctx => new Server(ctx)
+        typeof(ExtDataControlDeviceV1),
+        ctx => new ExtDataControlDeviceV1(ctx),
+        false,
+        typeof(Server),
+        ctx => new Server(ctx)
     );
 
     /// <summary>

@@ -100,11 +100,11 @@ public sealed class ExtDataControlOfferV1 : WlProxy, IWlProxyTypeDescriptorProvi
             .Build()
         )
         .Build(),
-        proxyConstructor: typeof(ExtDataControlOfferV1),
-        proxyFactory: ctx => new ExtDataControlOfferV1(ctx),
-        isMutable: false,
-        resourceConstructor: typeof(Server),
-        resourceFactory: ctx => new Server(ctx)
+        typeof(ExtDataControlOfferV1),
+        ctx => new ExtDataControlOfferV1(ctx),
+        false,
+        typeof(Server),
+        ctx => new Server(ctx)
     );
 
     public sealed class Server : WlResource, IWlProxyTypeDescriptorProvider

@@ -128,11 +128,11 @@ public sealed class ExtDataControlSourceV1 : WlProxy, IWlProxyTypeDescriptorProv
             "offer sent after ext_data_control_device.set_selection"
         )
         .Build(),
-        proxyConstructor: typeof(ExtDataControlSourceV1),
-        proxyFactory: ctx => new ExtDataControlSourceV1(ctx),
-        isMutable: false,
-        resourceConstructor: typeof(Server),
-        resourceFactory: ctx => new Server(ctx)
+        typeof(ExtDataControlSourceV1),
+        ctx => new ExtDataControlSourceV1(ctx),
+        false,
+        typeof(Server),
+        ctx => new Server(ctx)
     );
 
     public sealed class Server : WlResource, IWlProxyTypeDescriptorProvider

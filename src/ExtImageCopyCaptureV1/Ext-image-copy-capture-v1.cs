@@ -83,11 +83,11 @@ namespace NWayland.Protocols.ExtImageCopyCaptureV1
                         WlMessageDescription.Create("create_frame")
                             .Add(
                                     WlMessageArgumentDescription.NewId(ExtImageCopyCaptureFrameV1.ProxyType)
-                            )
+                            ).Build()
                 )
                 .AddMethod(
                         WlMessageDescription.Create("destroy")
-                            .IsDestructor()
+                            .IsDestructor().Build()
                 )
                 .AddEvent(
                         WlMessageDescription.Create("buffer_size")
@@ -96,19 +96,19 @@ namespace NWayland.Protocols.ExtImageCopyCaptureV1
                             )
                             .Add(
                                 WlMessageArgumentDescription.UInt32
-                            )
+                            ).Build()
                 )
                 .AddEvent(
                         WlMessageDescription.Create("shm_format")
                             .Add(
                                 WlMessageArgumentDescription.UInt32
-                            )
+                            ).Build()
                 )
                 .AddEvent(
                         WlMessageDescription.Create("dmabuf_device")
                             .Add(
                                 WlMessageArgumentDescription.Array
-                            )
+                            ).Build()
                 )
                 .AddEvent(
                         WlMessageDescription.Create("dmabuf_format")
@@ -117,16 +117,16 @@ namespace NWayland.Protocols.ExtImageCopyCaptureV1
                             )
                             .Add(
                                 WlMessageArgumentDescription.Array
-                            )
+                            ).Build()
                 )
                 .AddEvent(
-                        WlMessageDescription.Create("done")
+                        WlMessageDescription.Create("done").Build()
                 )
                 .AddEvent(
-                        WlMessageDescription.Create("stopped")
+                        WlMessageDescription.Create("stopped").Build()
                 )
-                .AddError(1, @"duplicate_frame", @"create_frame sent before destroying previous frame")
-        , typeof(ExtImageCopyCaptureSessionV1), static (in WlProxyCreationContext ctx) => new ExtImageCopyCaptureSessionV1(ctx), false, typeof(Server), static (in  WlResourceCreationContext ctx) => new Server(ctx));
+                .AddError(1, @"duplicate_frame", @"create_frame sent before destroying previous frame").Build()
+        , typeof(ExtImageCopyCaptureSessionV1), static (WlProxyCreationContext ctx) => new ExtImageCopyCaptureSessionV1(ctx), false, typeof(Server), static (WlResourceCreationContext ctx) => new Server(ctx));
 
         public enum ErrorEnum {
             DuplicateFrame = 1,
@@ -568,13 +568,13 @@ namespace NWayland.Protocols.ExtImageCopyCaptureV1
                 )
                 .AddMethod(
                         WlMessageDescription.Create("destroy")
-                            .IsDestructor()
+                            .IsDestructor().Build()
                 )
                 .AddMethod(
                         WlMessageDescription.Create("attach_buffer")
                             .Add(
                                     WlMessageArgumentDescription.Object(NWayland.Protocols.Wayland.WlBuffer.ProxyType)
-                            )
+                            ).Build()
                 )
                 .AddMethod(
                         WlMessageDescription.Create("damage_buffer")
@@ -589,16 +589,16 @@ namespace NWayland.Protocols.ExtImageCopyCaptureV1
                             )
                             .Add(
                                 WlMessageArgumentDescription.Int32
-                            )
+                            ).Build()
                 )
                 .AddMethod(
-                        WlMessageDescription.Create("capture")
+                        WlMessageDescription.Create("capture").Build()
                 )
                 .AddEvent(
                         WlMessageDescription.Create("transform")
                             .Add(
                                 WlMessageArgumentDescription.UInt32
-                            )
+                            ).Build()
                 )
                 .AddEvent(
                         WlMessageDescription.Create("damage")
@@ -613,7 +613,7 @@ namespace NWayland.Protocols.ExtImageCopyCaptureV1
                             )
                             .Add(
                                 WlMessageArgumentDescription.Int32
-                            )
+                            ).Build()
                 )
                 .AddEvent(
                         WlMessageDescription.Create("presentation_time")
@@ -625,21 +625,21 @@ namespace NWayland.Protocols.ExtImageCopyCaptureV1
                             )
                             .Add(
                                 WlMessageArgumentDescription.UInt32
-                            )
+                            ).Build()
                 )
                 .AddEvent(
-                        WlMessageDescription.Create("ready")
+                        WlMessageDescription.Create("ready").Build()
                 )
                 .AddEvent(
                         WlMessageDescription.Create("failed")
                             .Add(
                                 WlMessageArgumentDescription.UInt32
-                            )
+                            ).Build()
                 )
                 .AddError(1, @"no_buffer", @"capture sent without attach_buffer")
                 .AddError(2, @"invalid_buffer_damage", @"invalid buffer damage")
-                .AddError(3, @"already_captured", @"capture request has been sent")
-        , typeof(ExtImageCopyCaptureFrameV1), static (in WlProxyCreationContext ctx) => new ExtImageCopyCaptureFrameV1(ctx), false, typeof(Server), static (in  WlResourceCreationContext ctx) => new Server(ctx));
+                .AddError(3, @"already_captured", @"capture request has been sent").Build()
+        , typeof(ExtImageCopyCaptureFrameV1), static (WlProxyCreationContext ctx) => new ExtImageCopyCaptureFrameV1(ctx), false, typeof(Server), static (WlResourceCreationContext ctx) => new Server(ctx));
 
         public enum ErrorEnum {
             NoBuffer = 1,

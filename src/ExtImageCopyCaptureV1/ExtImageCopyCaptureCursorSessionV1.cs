@@ -1,4 +1,5 @@
 using System;
+using NWayland.Interop;
 
 namespace NWayland.Protocols.ExtImageCopyCaptureV1 
 {

@@ -122,7 +122,7 @@ public sealed class ExtImageCopyCaptureManagerV1 : WlProxy, IWlProxyTypeDescript
     {
         // Opcode 2 is "destroy". Sessions already created are not destroyed with the manager.
         using var builder = WaylandCallBuilder.Create(this, 2U);
-        var ta0 = builder.Invoke();
+        builder.Invoke();
     }
 
     /// <remarks>

@@ -60,7 +60,7 @@ public sealed class ExtTransientSeatManagerV1 : WlProxy, IWlProxyTypeDescriptorP
         // Opcode 1 is "destroy". Seats created earlier keep working after the manager is
         // destroyed.
         using var builder = WaylandCallBuilder.Create(this, 1U);
-        var ta0 = builder.Invoke();
+        builder.Invoke();
     }
 
     /// <remarks>

@@ -47,7 +47,7 @@ public sealed class ExtTransientSeatV1 : WlProxy, IWlProxyTypeDescriptorProvider
         // Opcode 0 is "destroy", the only request. It should be sent after either ready or denied
         // arrives, and the compositor may then reuse the seat's global name.
         using var builder = WaylandCallBuilder.Create(this, 0U);
-        var ta0 = builder.Invoke();
+        builder.Invoke();
     }
 
     /// <remarks>
@@ -206,7 +206,7 @@ public sealed class ExtTransientSeatV1 : WlProxy, IWlProxyTypeDescriptorProvider
             // wl_registry.global event for the new seat.
             using var builder = WaylandCallBuilder.Create(this, 0U);
             builder.Arg(globalName);
-            var ta0 = builder.Invoke();
+            builder.Invoke();
         }
 
         /// <summary>
@@ -225,7 +225,7 @@ public sealed class ExtTransientSeatV1 : WlProxy, IWlProxyTypeDescriptorProvider
         {
             // Event opcode 1 is "denied". After it, the client is expected to destroy this object.
             using var builder = WaylandCallBuilder.Create(this, 1U);
-            var ta0 = builder.Invoke();
+            builder.Invoke();
         }
     }
 

@@ -133,7 +133,7 @@ public sealed class ExtWorkspaceHandleV1 : WlProxy, IWlProxyTypeDescriptorProvid
         // because the wire carries only the number. The descriptor marks this request as a
         // destructor, so the proxy should not be used after this call.
         using var builder = WaylandCallBuilder.Create(this, 0U);
-        var ta0 = builder.Invoke();
+        builder.Invoke();
     }
 
     /// <summary>
@@ -147,7 +147,7 @@ public sealed class ExtWorkspaceHandleV1 : WlProxy, IWlProxyTypeDescriptorProvid
         // Opcode 1 is "activate", the second method in ProxyType. Reordering the AddMethod calls
         // without changing these numbers would send a different request to the compositor.
         using var builder = WaylandCallBuilder.Create(this, 1U);
-        var ta0 = builder.Invoke();
+        builder.Invoke();
     }
 
     /// <summary>
@@ -170,7 +170,7 @@ public sealed class ExtWorkspaceHandleV1 : WlProxy, IWlProxyTypeDescriptorProvid
         // Opcode 2 is "deactivate". The request has no arguments, so the builder is invoked
         // straight away.
         using var builder = WaylandCallBuilder.Create(this, 2U);
-        var ta0 = builder.Invoke();
+        builder.Invoke();
     }
 
     /// <summary>
@@ -188,7 +188,7 @@ public sealed class ExtWorkspaceHandleV1 : WlProxy, IWlProxyTypeDescriptorProvid
         // Arguments are written in the order they are added, and that order must match the
         // descriptor's argument list for "assign".
         builder.Arg(workspaceGroup);
-        var ta0 = builder.Invoke();
+        builder.Invoke();
     }
 
     /// <summary>
@@ -202,7 +202,7 @@ public sealed class ExtWorkspaceHandleV1 : WlProxy, IWlProxyTypeDescriptorProvid
         // Opcode 4 is "remove". The compositor may ignore it, so the client should wait for the
         // removed event instead of assuming the workspace is gone.
         using var builder = WaylandCallBuilder.Create(this, 4U);
-        var ta0 = builder.Invoke();
+        builder.Invoke();
     }
 
     /// <remarks>
@@ -552,7 +552,7 @@ public sealed class ExtWorkspaceHandleV1 : WlProxy, IWlProxyTypeDescriptorProvid
             // refer to the same workspace.
             using var builder = WaylandCallBuilder.Create(this, 0U);
             builder.Arg(id);
-            var ta0 = builder.Invoke();
+            builder.Invoke();
         }
 
         /// <summary>
@@ -569,7 +569,7 @@ public sealed class ExtWorkspaceHandleV1 : WlProxy, IWlProxyTypeDescriptorProvid
         {
             using var builder = WaylandCallBuilder.Create(this, 1U);
             builder.Arg(name);
-            var ta0 = builder.Invoke();
+            builder.Invoke();
         }
 
         /// <summary>
@@ -595,7 +595,7 @@ public sealed class ExtWorkspaceHandleV1 : WlProxy, IWlProxyTypeDescriptorProvid
             // packed each coordinate as a 4-byte big-endian uint32, so two coordinates take 8
             // bytes.
             builder.Arg<byte>(coordinates);
-            var ta0 = builder.Invoke();
+            builder.Invoke();
         }
 
         /// <summary>
@@ -614,7 +614,7 @@ public sealed class ExtWorkspaceHandleV1 : WlProxy, IWlProxyTypeDescriptorProvid
             // The flags are sent as a uint32. The bits already present in the enum value are sent
             // exactly as they are.
             builder.Arg((UInt32)state);
-            var ta0 = builder.Invoke();
+            builder.Invoke();
         }
 
         /// <summary>
@@ -629,7 +629,7 @@ public sealed class ExtWorkspaceHandleV1 : WlProxy, IWlProxyTypeDescriptorProvid
         {
             using var builder = WaylandCallBuilder.Create(this, 4U);
             builder.Arg((UInt32)capabilities);
-            var ta0 = builder.Invoke();
+            builder.Invoke();
         }
 
         /// <summary>
@@ -647,7 +647,7 @@ public sealed class ExtWorkspaceHandleV1 : WlProxy, IWlProxyTypeDescriptorProvid
             // Opcode 5 is "removed", the destructor event. Per the protocol text, the server sends
             // no further events for this workspace after it.
             using var builder = WaylandCallBuilder.Create(this, 5U);
-            var ta0 = builder.Invoke();
+            builder.Invoke();
         }
     }
 

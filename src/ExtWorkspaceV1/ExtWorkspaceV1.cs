@@ -42,7 +42,7 @@ namespace NWayland.Protocols.ExtWorkspaceV1
                 .Build(),
             typeof(ExtWorkspaceManagerV1),
             ctx => new ExtWorkspaceManagerV1(ctx),
-            isDisplay: false,
+            false,
             typeof(Server),
             ctx => new Server(ctx));
 
@@ -231,7 +231,7 @@ namespace NWayland.Protocols.ExtWorkspaceV1
                 .Build(),
             typeof(ExtWorkspaceGroupHandleV1),
             ctx => new ExtWorkspaceGroupHandleV1(ctx),
-            isDisplay: false,
+            false,
             typeof(Server),
             ctx => new Server(ctx));
 

@@ -24,8 +24,8 @@ public sealed partial class ZwpIdleInhibitorV1 : WlProxy, IWlProxyTypeDescriptor
   {
     // ProxyType marks this request as a destructor, so the inhibitor must not be used after this
     // call.
-    using var _ = NWayland.Interop.WaylandCallBuilder.Create(this, 0u)
-      .Invoke();
+    using var _ = NWayland.Interop.WaylandCallBuilder.Create(this, 0u);
+    _.Invoke();
   }
 
   private ZwpIdleInhibitorV1(WlProxyCreationContext context)

@@ -88,7 +88,7 @@ namespace NWayland.Protocols.LinuxDmabufV1
             // This is the client side factory. The private constructor is reachable only through
             // here.
             return new ZwpLinuxDmabufFeedbackV1(ctx);
-        }, serverResourceType: typeof(Server), serverResourceFactory: ctx =>
+        }, false, typeof(Server), ctx =>
         {
             // This is the server side factory. It is the only place where the internal Server
             // constructor is called.

@@ -104,11 +104,11 @@ public sealed class ZwpConfinedPointerV1 : WlProxy, IWlProxyTypeDescriptorProvid
 			.AddEvent(NWayland.Interop.WlMessageDescription.Create("confined").Build())
 			.AddEvent(NWayland.Interop.WlMessageDescription.Create("unconfined").Build())
 			.Build(),
-		handlingType: typeof(ZwpConfinedPointerV1),
-		proxyFactory: ctx => new ZwpConfinedPointerV1(ctx),
-		ownsHandle: false,
-		serverResourceType: typeof(ZwpConfinedPointerV1.Server),
-		serverResourceFactory: ctx => new ZwpConfinedPointerV1.Server(ctx));
+		typeof(ZwpConfinedPointerV1),
+		ctx => new ZwpConfinedPointerV1(ctx),
+		false,
+		typeof(ZwpConfinedPointerV1.Server),
+		ctx => new ZwpConfinedPointerV1.Server(ctx));
 
 	#region Listener
 

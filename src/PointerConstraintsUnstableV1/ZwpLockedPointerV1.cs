@@ -109,7 +109,7 @@ namespace NWayland.Protocols.PointerConstraintsUnstableV1
             .AddEvent(WlMessageDescription.Create("locked")
                 .Build())
             .AddEvent(WlMessageDescription.Create("unlocked").Build())
-        .Build(), typeof(ZwpLockedPointerV1), ctx => new ZwpLockedPointerV1(ctx), isDerivedType: false, typeof(Server), ctx => new Server(ctx));
+        .Build(), typeof(ZwpLockedPointerV1), ctx => new ZwpLockedPointerV1(ctx), false, typeof(Server), ctx => new Server(ctx));
 
         /// <summary>
         /// A listener for all events of <see cref="ZwpLockedPointerV1"/> which can be attached to a proxy.

@@ -66,7 +66,7 @@ namespace NWayland.Protocols.PointerGesturesUnstableV1
                 .Add(WlMessageArgumentDescription.UInt32)
                 .Add(WlMessageArgumentDescription.Int32)
                 .Build())
-        .Build(), typeof(ZwpPointerGestureHoldV1), ctx => new ZwpPointerGestureHoldV1(ctx), isDerivedType: false, typeof(Server), ctx => new Server(ctx));
+        .Build(), typeof(ZwpPointerGestureHoldV1), ctx => new ZwpPointerGestureHoldV1(ctx), false, typeof(Server), ctx => new Server(ctx));
 
         /// <summary>
         /// A listener for all events of <see cref="ZwpPointerGestureHoldV1"/> which can be attached to a proxy.

@@ -30,7 +30,7 @@ public sealed partial class ZwpTabletV1 : WlProxy, IWlProxyTypeDescriptorProvide
 			.Build()
 	, typeof(ZwpTabletV1)
 	, static ctx => new ZwpTabletV1(ctx)
-	, isImmortal: false
+	, false
 	, typeof(Server), static ctx => new Server(ctx)
 	);
 	/// <summary>

@@ -80,9 +80,9 @@ namespace NWayland.Protocols.TabletV2
             .AddMethod(WlMessageDescription.Create("get_tablet_seat").Add(WlMessageArgumentDescription.NewId(ZwpTabletSeatV2.ProxyType)).Add(WlMessageArgumentDescription.Object(WlSeat.ProxyType)).Build())
             .AddMethod(WlMessageDescription.Create("destroy").IsDestructor().Build())
             .Build(),
-            typeOfProxy: typeof(ZwpTabletManagerV2),
-            proxyFactory: ctx => new ZwpTabletManagerV2(ctx), requestsDispatcher: false,
-            typeOfResource: typeof(Server), resourceFactory: ctx => new Server(ctx));
+            typeof(ZwpTabletManagerV2),
+            ctx => new ZwpTabletManagerV2(ctx), false,
+            typeof(Server), ctx => new Server(ctx));
 
         public abstract class Listener : IWlEventsListener
         {
@@ -177,9 +177,9 @@ namespace NWayland.Protocols.TabletV2
             .AddEvent(WlMessageDescription.Create("tool_added").Add(WlMessageArgumentDescription.NewId(ZwpTabletToolV2.ProxyType)).Build())
             .AddEvent(WlMessageDescription.Create("pad_added").Add(WlMessageArgumentDescription.NewId(ZwpTabletPadV2.ProxyType)).Build())
             .Build(),
-            typeOfProxy: typeof(ZwpTabletSeatV2),
-            proxyFactory: ctx => new ZwpTabletSeatV2(ctx), requestsDispatcher: false,
-            typeOfResource: typeof(Server), resourceFactory: ctx => new Server(ctx));
+            typeof(ZwpTabletSeatV2),
+            ctx => new ZwpTabletSeatV2(ctx), false,
+            typeof(Server), ctx => new Server(ctx));
 
         public abstract class Listener : IWlEventsListener
         {

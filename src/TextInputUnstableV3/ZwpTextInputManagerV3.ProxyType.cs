@@ -8,7 +8,7 @@ namespace NWayland.Protocols.TextInputUnstableV3
         /// An instance of <see cref="WlProxyTypeDescriptor"/> class describing the proxy type of <see cref="ZwpTextInputManagerV3" />.
         /// </summary>
         public static WlProxyTypeDescriptor ProxyType { get; } = new WlProxyTypeDescriptor(
-            description: WlInterfaceDescription
+            WlInterfaceDescription
                 .Create("zwp_text_input_manager_v3", 2)
                 .AddMethod(WlMessageDescription
                     .Create("destroy")
@@ -20,10 +20,10 @@ namespace NWayland.Protocols.TextInputUnstableV3
                     .Add(WlMessageArgumentDescription.Object(NWayland.Protocols.Wayland.WlSeat.ProxyType))
                     .Build())
                 .Build(),
-            proxyClrType: typeof(ZwpTextInputManagerV3),
-            proxyFactory: ctx => new ZwpTextInputManagerV3(ctx),
-            isSynthetic: false,
-            serverResourceClrType: typeof(Server),
-            serverResourceFactory: ctx => new Server(ctx));
+            typeof(ZwpTextInputManagerV3),
+            ctx => new ZwpTextInputManagerV3(ctx),
+            false,
+            typeof(Server),
+            ctx => new Server(ctx));
     }
 }

@@ -264,12 +264,12 @@ namespace NWayland.Protocols.Wayland
                     .AddEvent(WlMessageDescription.Create("repeat_info").SinceVersion(4).Add(WlMessageArgumentDescription.Int32).Add(WlMessageArgumentDescription.Int32).Build())
 
                     .Build(),
-                clientProxyImplementation: typeof(WlKeyboard),
-                clientProxyFactory: ctx => new WlKeyboard(ctx),
+                typeof(WlKeyboard),
+                ctx => new WlKeyboard(ctx),
 
-                allowUnknownServerResource: false,
-                serverProxyImplementation: typeof(Server),
-                serverResourceFactory: ctx => new Server(ctx)
+                false,
+                typeof(Server),
+                ctx => new Server(ctx)
             );
         /// <summary>
         /// keyboard input device
@@ -740,12 +740,12 @@ namespace NWayland.Protocols.Wayland
                     .AddEvent(WlMessageDescription.Create("orientation").SinceVersion(6).Add(WlMessageArgumentDescription.Int32).Add(WlMessageArgumentDescription.Fixed).Build())
 
                     .Build(),
-                clientProxyImplementation: typeof(WlTouch),
-                clientProxyFactory: ctx => new WlTouch(ctx),
+                typeof(WlTouch),
+                ctx => new WlTouch(ctx),
 
-                allowUnknownServerResource: false,
-                serverProxyImplementation: typeof(Server),
-                serverResourceFactory: ctx => new Server(ctx)
+                false,
+                typeof(Server),
+                ctx => new Server(ctx)
             );
         /// <summary>
         /// touchscreen input device

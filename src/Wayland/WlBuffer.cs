@@ -21,9 +21,9 @@ namespace NWayland.Protocols.Wayland
             .Build(),
             typeof(WlBuffer),
             ctx => new WlBuffer(ctx),
-            defaultQueued: true,
-            generatedServerResourceType: typeof(Server),
-            generatedServerResourceFactory: ctx => new Server(ctx));
+            true,
+            typeof(Server),
+            ctx => new Server(ctx));
 
         public static WlBuffer Bind(WlRegistry registry, uint name, uint version, Listener? eventsListener = null, IWlTargetQueue? dispatchOnQueue = null)
         {

@@ -154,9 +154,9 @@ namespace NWayland.Protocols.Wayland
 				.Build(),
 			typeof(WlDataDevice),
 			(ctx) => new WlDataDevice(ctx),
-			isInterfaceGlobal: false,
-			serverResourceType: typeof(Server),
-			serverResourceFactory: (ctx) => new Server(ctx)
+			false,
+			typeof(Server),
+			(ctx) => new Server(ctx)
 		);
 		
 		/// <summary>
@@ -427,7 +427,7 @@ namespace NWayland.Protocols.Wayland
 				using var __builder = Interop.WaylandCallBuilder.Create(this, 0);
 				__builder.ArgNewId();
 				// The listener given here handles the client's requests on the new offer.
-				return __builder.InvokeNewId<WlDataOffer.Server>(requestsListener: requestsListener);
+				return __builder.InvokeNewId<WlDataOffer.Server>(requestsListener);
 			}
 
 			///	

@@ -86,9 +86,9 @@ namespace NWayland.Protocols.Wayland
 				.Build(),
 			typeof(WlDataDeviceManager),
 			(ctx) => new WlDataDeviceManager(ctx),
-			isInterfaceGlobal: false,
-			serverResourceType: typeof(Server),
-			serverResourceFactory: (ctx) => new Server(ctx)
+			false,
+			typeof(Server),
+			(ctx) => new Server(ctx)
 		);
 		
 		/// <summary>

@@ -51,9 +51,9 @@ namespace NWayland.Protocols.Wayland
             .Build(),
             typeof(WlDataOffer),
             ctx => new WlDataOffer(ctx),
-            defaultQueued: false,
-            generatedServerResourceType: typeof(Server),
-            generatedServerResourceFactory: ctx => new Server(ctx));
+            false,
+            typeof(Server),
+            ctx => new Server(ctx));
 
         public static WlDataOffer Bind(WlRegistry registry, uint name, uint version, Listener? eventsListener = null, IWlTargetQueue? dispatchOnQueue = null)
         {

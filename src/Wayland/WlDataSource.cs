@@ -125,9 +125,9 @@ namespace NWayland.Protocols.Wayland
 				.Build(),
 			typeof(WlDataSource),
 			(ctx) => new WlDataSource(ctx),
-			isInterfaceGlobal: false,
-			serverResourceType: typeof(Server),
-			serverResourceFactory: (ctx) => new Server(ctx)
+			false,
+			typeof(Server),
+			(ctx) => new Server(ctx)
 		);
 		
 		/// <summary>

@@ -67,7 +67,7 @@ public sealed class WlShell : WlProxy, IWlProxyTypeDescriptorProvider
     /// </summary>
     [NotNull]
     public static WlProxyTypeDescriptor ProxyType { get; } = new WlProxyTypeDescriptor(
-        interfaceDescriptor: WlInterfaceDescription
+        WlInterfaceDescription
             .Create("wl_shell", 1)
             .AddMethod(WlMessageDescription
                 .Create("get_shell_surface")
@@ -79,9 +79,9 @@ public sealed class WlShell : WlProxy, IWlProxyTypeDescriptorProvider
             .Build(),
         type: typeof(WlShell),
         factory: ctx => new WlShell(ctx),
-        isDispatchedOnDisplayThread: false,
-        serverResourceType: typeof(Server),
-        serverResourceFactory: ctx => new Server(ctx)
+        false,
+        typeof(Server),
+        ctx => new Server(ctx)
     );
 
     public enum ErrorEnum

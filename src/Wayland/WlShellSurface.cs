@@ -139,7 +139,7 @@ public sealed class WlShellSurface : WlProxy, IWlProxyTypeDescriptorProvider
     /// </summary>
     [NotNull]
     public static WlProxyTypeDescriptor ProxyType { get; } = new WlProxyTypeDescriptor(
-        interfaceDescriptor: WlInterfaceDescription
+        WlInterfaceDescription
             .Create("wl_shell_surface", 1)
             .AddMethod(WlMessageDescription
                 .Create("pong")
@@ -222,9 +222,9 @@ public sealed class WlShellSurface : WlProxy, IWlProxyTypeDescriptorProvider
             .Build(),
         type: typeof(WlShellSurface),
         factory: ctx => new WlShellSurface(ctx),
-        isDispatchedOnDisplayThread: false,
-        serverResourceType: typeof(Server),
-        serverResourceFactory: ctx => new Server(ctx)
+        false,
+        typeof(Server),
+        ctx => new Server(ctx)
     );
 
     /// <summary>

@@ -31,9 +31,9 @@ namespace NWayland.Protocols.Wayland
             .Build(),
             typeof(WlShmPool),
             ctx => new WlShmPool(ctx),
-            defaultQueued: false,
-            generatedServerResourceType: typeof(Server),
-            generatedServerResourceFactory: ctx => new Server(ctx));
+            false,
+            typeof(Server),
+            ctx => new Server(ctx));
 
         public static WlShmPool Bind(WlRegistry registry, uint name, uint version, Listener? eventsListener = null, IWlTargetQueue? dispatchOnQueue = null)
         {

@@ -263,9 +263,9 @@ namespace NWayland.Protocols.XdgDecorationUnstableV1
                     .Build())
                 .Build(),
             typeof(ZxdgDecorationManagerV1),
-            new WlProxyFactory(ctx => new ZxdgDecorationManagerV1(ctx)),
+            ctx => new ZxdgDecorationManagerV1(ctx),
             false,
             typeof(Server),
-            new WlResourceFactory(ctx => new Server(ctx)));
+            ctx => new Server(ctx));
     }
 }

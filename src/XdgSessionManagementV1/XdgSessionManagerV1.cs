@@ -122,10 +122,10 @@ namespace NWayland.Protocols.XdgSessionManagementV1
                 .AddError(3, "invalid_reason", "invalid reason")
                 .Build(),
             typeof(XdgSessionManagerV1),
-            (in WlProxyCreationContext ctx) => new XdgSessionManagerV1(ctx),
-            isUnstable: false,
-            serverResourceType: typeof(Server),
-            serverResourceFactory: (in WlResourceCreationContext ctx) => new Server(ctx));
+            (WlProxyCreationContext ctx) => new XdgSessionManagerV1(ctx),
+            false,
+            typeof(Server),
+            (WlResourceCreationContext ctx) => new Server(ctx));
         
         /// <summary>
         /// Base class for a receiver of events sent by a client-side <see cref="XdgSessionManagerV1"/>.

@@ -188,10 +188,10 @@ namespace NWayland.Protocols.XdgSessionManagementV1
                 .AddError(4, "already_added", "toplevel already added")
                 .Build(),
             typeof(XdgSessionV1),
-            (in WlProxyCreationContext ctx) => new XdgSessionV1(ctx),
-            isUnstable: false,
-            serverResourceType: typeof(Server),
-            serverResourceFactory: (in WlResourceCreationContext ctx) => new Server(ctx));
+            (WlProxyCreationContext ctx) => new XdgSessionV1(ctx),
+            false,
+            typeof(Server),
+            (WlResourceCreationContext ctx) => new Server(ctx));
         
         /// <summary>
         /// Base class for a receiver of events sent by a client-side <see cref="XdgSessionV1"/>.

@@ -204,9 +204,9 @@ namespace NWayland.Protocols.XdgShell
             .AddEvent(WlMessageDescription.Create("repositioned").SinceVersion(3).Add(WlMessageArgumentDescription.UInt32).Build())
             .AddError(0, "invalid_grab", "tried to grab after being mapped")
             .Build(),
-            typeOfProxy: typeof(XdgPopup),
-            proxyFactory: ctx => new XdgPopup(ctx), requestsDispatcher: false,
-            typeOfResource: typeof(Server), resourceFactory: ctx => new Server(ctx));
+            typeof(XdgPopup),
+            ctx => new XdgPopup(ctx), false,
+            typeof(Server), ctx => new Server(ctx));
 
         public abstract class Listener : IWlEventsListener
         {

@@ -185,11 +185,11 @@ public sealed class XdgSurface : WlProxy, IWlProxyTypeDescriptorProvider
             .AddError((uint)XdgSurface.ErrorEnum.InvalidSize, "invalid_size", "Width or height was zero or negative")
             .AddError((uint)XdgSurface.ErrorEnum.DefunctRoleObject, "defunct_role_object", "Surface was destroyed before its role object")
             .Build(),
-        clientTypeInfo: typeof(XdgSurface),
-        proxyFactory: ctx => new XdgSurface(ctx),
-        isInterfaceOnly: false,
-        serverTypeInfo: typeof(XdgSurface.Server),
-        resourceFactory: ctx => new XdgSurface.Server(ctx)
+        typeof(XdgSurface),
+        ctx => new XdgSurface(ctx),
+        false,
+        typeof(XdgSurface.Server),
+        ctx => new XdgSurface.Server(ctx)
     );
 
     /// <summary>

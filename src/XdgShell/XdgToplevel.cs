@@ -648,11 +648,11 @@ public sealed class XdgToplevel : WlProxy, IWlProxyTypeDescriptorProvider
             .AddError((uint)XdgToplevel.ErrorEnum.InvalidParent, "invalid_parent", "invalid parent toplevel")
             .AddError((uint)XdgToplevel.ErrorEnum.InvalidSize, "invalid_size", "client provided an invalid min or max size")
             .Build(),
-        clientTypeInfo: typeof(XdgToplevel),
-        proxyFactory: ctx => new XdgToplevel(ctx),
-        isInterfaceOnly: false,
-        serverTypeInfo: typeof(XdgToplevel.Server),
-        resourceFactory: ctx => new XdgToplevel.Server(ctx)
+        typeof(XdgToplevel),
+        ctx => new XdgToplevel(ctx),
+        false,
+        typeof(XdgToplevel.Server),
+        ctx => new XdgToplevel.Server(ctx)
     );
 
     /// <summary>

@@ -110,10 +110,10 @@ namespace NWayland.Protocols.XdgSystemBellV1
                         .Build())
                 .Build(),
             typeof(XdgSystemBellV1),
-            (in WlProxyCreationContext ctx) => new XdgSystemBellV1(ctx),
-            isUnstable: false,
-            serverResourceType: typeof(Server),
-            serverResourceFactory: (in WlResourceCreationContext ctx) => new Server(ctx));
+            (WlProxyCreationContext ctx) => new XdgSystemBellV1(ctx),
+            false,
+            typeof(Server),
+            (WlResourceCreationContext ctx) => new Server(ctx));
         
         /// <summary>
         /// Base class for a receiver of events sent by a client-side <see cref="XdgSystemBellV1"/>.

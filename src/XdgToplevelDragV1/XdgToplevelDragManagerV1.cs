@@ -121,10 +121,10 @@ namespace NWayland.Protocols.XdgToplevelDragV1
                 .AddError(0, "invalid_source", "data_source already used for toplevel drag")
                 .Build(),
             typeof(XdgToplevelDragManagerV1),
-            (in WlProxyCreationContext ctx) => new XdgToplevelDragManagerV1(ctx),
-            isUnstable: false,
-            serverResourceType: typeof(Server),
-            serverResourceFactory: (in WlResourceCreationContext ctx) => new Server(ctx));
+            (WlProxyCreationContext ctx) => new XdgToplevelDragManagerV1(ctx),
+            false,
+            typeof(Server),
+            (WlResourceCreationContext ctx) => new Server(ctx));
         
         /// <summary>
         /// Base class for a receiver of events sent by a client-side <see cref="XdgToplevelDragManagerV1"/>.

@@ -120,10 +120,10 @@ namespace NWayland.Protocols.XdgToplevelDragV1
                 .AddError(1, "ongoing_drag", "drag has not ended")
                 .Build(),
             typeof(XdgToplevelDragV1),
-            (in WlProxyCreationContext ctx) => new XdgToplevelDragV1(ctx),
-            isUnstable: false,
-            serverResourceType: typeof(Server),
-            serverResourceFactory: (in WlResourceCreationContext ctx) => new Server(ctx));
+            (WlProxyCreationContext ctx) => new XdgToplevelDragV1(ctx),
+            false,
+            typeof(Server),
+            (WlResourceCreationContext ctx) => new Server(ctx));
         
         /// <summary>
         /// Base class for a receiver of events sent by a client-side <see cref="XdgToplevelDragV1"/>.

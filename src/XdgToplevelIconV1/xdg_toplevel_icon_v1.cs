@@ -69,7 +69,7 @@ public sealed class XdgToplevelIconManagerV1 : WlProxy, IWlProxyTypeDescriptorPr
     /// event 0 and done is event 1.
     /// </summary>
     public static WlProxyTypeDescriptor ProxyType { get; } = new WlProxyTypeDescriptor(
-        description: WlInterfaceDescription.Create("xdg_toplevel_icon_manager_v1", 1)
+        WlInterfaceDescription.Create("xdg_toplevel_icon_manager_v1", 1)
             .AddMethod(WlMessageDescription.Create("destroy").IsDestructor().Build())
             .AddMethod(WlMessageDescription.Create("create_icon")
                 .Add(WlMessageArgumentDescription.NewId(XdgToplevelIconV1.ProxyType))
@@ -84,11 +84,11 @@ public sealed class XdgToplevelIconManagerV1 : WlProxy, IWlProxyTypeDescriptorPr
             .AddEvent(WlMessageDescription.Create("done")
                 .Build())
             .Build(),
-        targetType: typeof(XdgToplevelIconManagerV1),
-        proxyFactory: ctx => new XdgToplevelIconManagerV1(ctx),
-        clientSide: false,
-        serverResourceType: typeof(Server),
-        serverResourceFactory: ctx => new Server(ctx));
+        typeof(XdgToplevelIconManagerV1),
+        ctx => new XdgToplevelIconManagerV1(ctx),
+        false,
+        typeof(Server),
+        ctx => new Server(ctx));
 
     private XdgToplevelIconManagerV1(WlProxyCreationContext context)
         : base(context)
@@ -321,7 +321,7 @@ public sealed class XdgToplevelIconV1 : WlProxy, IWlProxyTypeDescriptorProvider
     /// enum cast straight to uint.
     /// </summary>
     public static WlProxyTypeDescriptor ProxyType { get; } = new WlProxyTypeDescriptor(
-        description: WlInterfaceDescription.Create("xdg_toplevel_icon_v1", 1)
+        WlInterfaceDescription.Create("xdg_toplevel_icon_v1", 1)
             .AddMethod(WlMessageDescription.Create("destroy").IsDestructor().Build())
             .AddMethod(WlMessageDescription.Create("set_name")
                 .Add(WlMessageArgumentDescription.String)
@@ -334,11 +334,11 @@ public sealed class XdgToplevelIconV1 : WlProxy, IWlProxyTypeDescriptorProvider
             .AddError(0x2, "immutable", "the icon has already been assigned to a toplevel and must not be changed")
             .AddError(0x3, "no_buffer", "the provided buffer has been destroyed before the toplevel icon")
             .Build(),
-        targetType: typeof(XdgToplevelIconV1),
-        proxyFactory: ctx => new XdgToplevelIconV1(ctx),
-        clientSide: false,
-        serverResourceType: typeof(Server),
-        serverResourceFactory: ctx => new Server(ctx));
+        typeof(XdgToplevelIconV1),
+        ctx => new XdgToplevelIconV1(ctx),
+        false,
+        typeof(Server),
+        ctx => new Server(ctx));
 
     private XdgToplevelIconV1(WlProxyCreationContext context)
         : base(context)

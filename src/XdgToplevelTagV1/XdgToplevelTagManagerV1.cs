@@ -67,7 +67,7 @@ public sealed class XdgToplevelTagManagerV1 : WlProxy, IWlProxyTypeDescriptorPro
         => (XdgToplevelTagManagerV1)Import(ProxyType, display, queue, handle, ownsHandle, listener);
 
     public static WlProxyTypeDescriptor ProxyType { get; } = new WlProxyTypeDescriptor(
-        description: WlInterfaceDescription.Create("xdg_toplevel_tag_manager_v1", 1)
+        WlInterfaceDescription.Create("xdg_toplevel_tag_manager_v1", 1)
             .AddMethod(WlMessageDescription.Create("destroy").IsDestructor().Build())
             .AddMethod(WlMessageDescription.Create("set_toplevel_tag")
                 .Add(WlMessageArgumentDescription.Object(XdgToplevel.ProxyType))
@@ -78,11 +78,11 @@ public sealed class XdgToplevelTagManagerV1 : WlProxy, IWlProxyTypeDescriptorPro
                 .Add(WlMessageArgumentDescription.String)
                 .Build())
             .Build(),
-        targetType: typeof(XdgToplevelTagManagerV1),
-        proxyFactory: ctx => new XdgToplevelTagManagerV1(ctx),
-        clientSide: false,
-        serverResourceType: typeof(Server),
-        serverResourceFactory: ctx => new Server(ctx));
+        typeof(XdgToplevelTagManagerV1),
+        ctx => new XdgToplevelTagManagerV1(ctx),
+        false,
+        typeof(Server),
+        ctx => new Server(ctx));
 
     /// <summary>
     /// The constructor is private, so instances come from the descriptor's proxyFactory.

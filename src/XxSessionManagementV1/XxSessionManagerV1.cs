@@ -59,7 +59,7 @@ public sealed class XxSessionManagerV1 : WlProxy, IWlProxyTypeDescriptorProvider
             .Add(WlMessageArgumentDescription.String.AsNullable())
             .Build())
         .AddError(1, "in_use", "a requested session is already in use")
-        .Build(), typeof(XxSessionManagerV1), ctx => new XxSessionManagerV1(ctx), isInterfaceStatic: false, serverType: typeof(Server), resourceFactory: ctx => new Server(ctx));
+        .Build(), typeof(XxSessionManagerV1), ctx => new XxSessionManagerV1(ctx), false, serverType: typeof(Server), ctx => new Server(ctx));
     /// <remarks>Client-side listener interface for the XxSessionManagerV1 object.</remarks>
     public abstract class Listener : IWlEventsListener
     {

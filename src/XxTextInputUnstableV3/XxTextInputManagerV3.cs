@@ -46,7 +46,7 @@ public sealed class XxTextInputManagerV3 : WlProxy, IWlProxyTypeDescriptorProvid
             .Add(WlMessageArgumentDescription.NewId(XxTextInputV3.ProxyType))
             .Add(WlMessageArgumentDescription.Object(WlSeat.ProxyType))
             .Build())
-        .Build(), typeof(XxTextInputManagerV3), ctx => new XxTextInputManagerV3(ctx), isInterfaceStatic: false, serverType: typeof(Server), resourceFactory: ctx => new Server(ctx));
+        .Build(), typeof(XxTextInputManagerV3), ctx => new XxTextInputManagerV3(ctx), false, serverType: typeof(Server), ctx => new Server(ctx));
     /// <remarks>Client-side listener interface for the XxTextInputManagerV3 object.</remarks>
     public abstract class Listener : IWlEventsListener
     {

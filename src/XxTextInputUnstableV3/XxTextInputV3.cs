@@ -215,7 +215,7 @@ public sealed class XxTextInputV3 : WlProxy, IWlProxyTypeDescriptorProvider
             .SinceVersion(2)
             .Add(WlMessageArgumentDescription.UInt32)
             .Build())
-        .Build(), typeof(XxTextInputV3), ctx => new XxTextInputV3(ctx), isInterfaceStatic: false, serverType: typeof(Server), resourceFactory: ctx => new Server(ctx));
+        .Build(), typeof(XxTextInputV3), ctx => new XxTextInputV3(ctx), false, serverType: typeof(Server), ctx => new Server(ctx));
     /// <remarks>Client-side listener interface for the XxTextInputV3 object.</remarks>
     public abstract class Listener : IWlEventsListener
     {

@@ -126,7 +126,7 @@ namespace NWayland.Protocols.XxZonesV1
         , typeof(XxZoneManagerV1), ctx =>
         {
             return new XxZoneManagerV1(ctx);
-        }, serverResourceType: typeof(Server), serverResourceFactory: ctx =>
+        }, false, typeof(Server), ctx =>
         {
             return new Server(ctx);
         });

@@ -50,11 +50,11 @@ public sealed class ZwpLinuxBufferReleaseV1 : WlProxy, IWlProxyTypeDescriptorPro
 			.AddEvent(NWayland.Interop.WlMessageDescription.Create("fenced_release").IsDestructor().Add(NWayland.Interop.WlMessageArgumentDescription.FileDescriptor).Build())
 			.AddEvent(NWayland.Interop.WlMessageDescription.Create("immediate_release").IsDestructor().Build())
 			.Build(),
-		handlingType: typeof(ZwpLinuxBufferReleaseV1),
-		proxyFactory: ctx => new ZwpLinuxBufferReleaseV1(ctx),
-		ownsHandle: false,
-		serverResourceType: typeof(ZwpLinuxBufferReleaseV1.Server),
-		serverResourceFactory: ctx => new ZwpLinuxBufferReleaseV1.Server(ctx));
+		typeof(ZwpLinuxBufferReleaseV1),
+		ctx => new ZwpLinuxBufferReleaseV1(ctx),
+		false,
+		typeof(ZwpLinuxBufferReleaseV1.Server),
+		ctx => new ZwpLinuxBufferReleaseV1.Server(ctx));
 
 	#region Listener
 

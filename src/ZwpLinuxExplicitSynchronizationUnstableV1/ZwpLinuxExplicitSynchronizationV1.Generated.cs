@@ -110,11 +110,11 @@ public sealed class ZwpLinuxExplicitSynchronizationV1 : WlProxy, IWlProxyTypeDes
 			.AddMethod(NWayland.Interop.WlMessageDescription.Create("get_synchronization").Add(NWayland.Interop.WlMessageArgumentDescription.NewId(ZwpLinuxSurfaceSynchronizationV1.ProxyType)).Add(NWayland.Interop.WlMessageArgumentDescription.Object(WlSurface.ProxyType)).Build())
 			.AddError(0, "synchronization_exists", "the surface already has a synchronization object associated")
 			.Build(),
-		handlingType: typeof(ZwpLinuxExplicitSynchronizationV1),
-		proxyFactory: ctx => new ZwpLinuxExplicitSynchronizationV1(ctx),
-		ownsHandle: false,
-		serverResourceType: typeof(ZwpLinuxExplicitSynchronizationV1.Server),
-		serverResourceFactory: ctx => new ZwpLinuxExplicitSynchronizationV1.Server(ctx));
+		typeof(ZwpLinuxExplicitSynchronizationV1),
+		ctx => new ZwpLinuxExplicitSynchronizationV1(ctx),
+		false,
+		typeof(ZwpLinuxExplicitSynchronizationV1.Server),
+		ctx => new ZwpLinuxExplicitSynchronizationV1.Server(ctx));
 
 	#region Listener
 
