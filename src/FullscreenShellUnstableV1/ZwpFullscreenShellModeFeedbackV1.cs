@@ -119,20 +119,20 @@ public sealed partial class ZwpFullscreenShellModeFeedbackV1 : WlProxy, IWlProxy
     {
       // Opcodes 0, 1 and 2 in these three methods follow the AddEvent order in ProxyType:
       // mode_successful, mode_failed, present_cancelled.
-      using var _ = NWayland.Interop.WaylandCallBuilder.Create(this, 0u)
-        .Invoke();
+      using var _ = NWayland.Interop.WaylandCallBuilder.Create(this, 0u);
+      _.Invoke();
     }
 
     public void ModeFailed()
     {
-      using var _ = NWayland.Interop.WaylandCallBuilder.Create(this, 1u)
-        .Invoke();
+      using var _ = NWayland.Interop.WaylandCallBuilder.Create(this, 1u);
+      _.Invoke();
     }
 
     public void PresentCancelled()
     {
-      using var _ = NWayland.Interop.WaylandCallBuilder.Create(this, 2u)
-        .Invoke();
+      using var _ = NWayland.Interop.WaylandCallBuilder.Create(this, 2u);
+      _.Invoke();
     }
   }
 

@@ -30,17 +30,17 @@ public sealed partial class ZwpInputPanelSurfaceV1 : WlProxy, IWlProxyTypeDescri
   {
     // Opcode 0 must match the position of set_toplevel in ProxyType's method list. The arguments
     // must also stay in the described order: output, then position.
-    using var _ = NWayland.Interop.WaylandCallBuilder.Create(this, 0u)
-      .Arg((WlProxy)output)
-      .Arg(position)
-      .Invoke();
+    using var builder = NWayland.Interop.WaylandCallBuilder.Create(this, 0u);
+    builder.Arg((WlProxy)output);
+    builder.Arg(position);
+    builder.Invoke();
   }
 
   public void SetOverlayPanel()
   {
     // Opcode 1 is set_overlay_panel, the second method added in ProxyType.
-    using var _ = NWayland.Interop.WaylandCallBuilder.Create(this, 1u)
-      .Invoke();
+    using var builder = NWayland.Interop.WaylandCallBuilder.Create(this, 1u);
+    builder.Invoke();
   }
 
   private ZwpInputPanelSurfaceV1(WlProxyCreationContext context)

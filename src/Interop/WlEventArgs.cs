@@ -65,7 +65,7 @@ namespace NWayland.Interop
         WlProxy CreateProxy<T>(IntPtr handle) where T : WlProxy, IWlProxyTypeDescriptorProvider
         {
             var parent = (WlProxy)Sender;
-            return WlProxy.Wrap(T.ProxyType, handle, parent.Display, Native.wl_proxy_get_version(handle), null, true);
+            return WlProxy.Wrap(T.ProxyType, handle, parent.Display, T.ProxyType.IsFrozen ? 1 : Native.wl_proxy_get_version(handle), null, true);
         }
 
         public T? GetServerResource<T>(int index) where T : WlResource => WlResource.FromHandle((IntPtr)_args[index]) as T;
