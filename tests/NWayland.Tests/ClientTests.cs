@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using NWayland.Interop;
 using NWayland.Protocols.Wayland;
+using NWayland.Protocols.XdgShell;
 using Xunit;
 
 namespace NWayland.Tests
@@ -133,6 +134,56 @@ namespace NWayland.Tests
             registry.Dispose();
             Assert.True(registry.IsDisposed);
         }
+
+        [Fact]
+        public void AWindowOpensAsAToolkitOpensIt()
+        {
+            var (display, registry, globals) = Connect();
+            using var _ = display;
+            XdgWmBase wmBase = null!;
+            wmBase = XdgWmBase.Bind(registry, globals.All["xdg_wm_base"].Name, 1, new XdgWmBase.Listener.Relay { OnPing = (_, serial) => wmBase.Pong(serial) });
+            var compositor = WlCompositor.Bind(registry, globals.All["wl_compositor"].Name, 4);
+            var shm = WlShm.Bind(registry, globals.All["wl_shm"].Name, 1);
+            var surface = compositor.CreateSurface();
+            uint? configured = null;
+            var xdgSurface = wmBase.GetXdgSurface(surface, new XdgSurface.Listener.Relay { OnConfigure = (_, serial) => configured = serial });
+            var toplevel = xdgSurface.GetToplevel();
+            toplevel.SetTitle("NWayland window");
+            surface.Commit();
+            display.Roundtrip();
+            Assert.NotNull(configured);
+
+            xdgSurface.AckConfigure(configured!.Value);
+            display.Roundtrip();
+
+            const int width = 64, height = 48, stride = width * 4;
+            var fd = memfd_create("nwayland-buffer", 0);
+            Assert.True(fd >= 0);
+            Assert.Equal(0, ftruncate(fd, stride * height));
+            var pool = shm.CreatePool(fd, stride * height);
+            close(fd);
+            var buffer = pool.CreateBuffer(0, width, height, stride, WlShm.FormatEnum.Xrgb8888);
+            surface.Attach(buffer, 0, 0);
+            surface.Damage(0, 0, width, height);
+            surface.Commit();
+            display.Roundtrip();
+
+            toplevel.Destroy();
+            xdgSurface.Destroy();
+            surface.Destroy();
+            buffer.Destroy();
+            pool.Destroy();
+            display.Roundtrip();
+        }
+
+        [DllImport("libc")]
+        static extern int memfd_create(string name, uint flags);
+
+        [DllImport("libc")]
+        static extern int ftruncate(int fd, long length);
+
+        [DllImport("libc")]
+        static extern int close(int fd);
 
         [DllImport("libwayland-client.so.0")]
         static extern unsafe IntPtr wl_proxy_marshal_array_flags(IntPtr proxy, uint opcode, IntPtr iface, uint version, uint flags, ulong* args);
