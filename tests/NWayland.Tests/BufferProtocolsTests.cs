@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
-using System.Text;
+using System.Linq;
 using NWayland.Interop;
 using NWayland.Protocols.CommitTimingV1;
 using NWayland.Protocols.ContentTypeV1;
@@ -25,54 +24,11 @@ namespace NWayland.Tests
     /// </summary>
     public class BufferProtocolsTests
     {
-        // Pipes (non-blocking, so a missing write fails the test instead of hanging it).
-        static class Fd
-        {
-            [DllImport("libc", SetLastError = true)] static extern int pipe2(int[] fds, int flags);
-            [DllImport("libc", SetLastError = true)] static extern nint write(int fd, byte[] buffer, nint count);
-            [DllImport("libc", SetLastError = true)] static extern nint read(int fd, byte[] buffer, nint count);
-            [DllImport("libc")] public static extern int close(int fd);
-
-            public static (int Read, int Write) Pipe()
-            {
-                var fds = new int[2];
-                Assert.Equal(0, pipe2(fds, 0x800 /* O_NONBLOCK */ | 0x80000 /* O_CLOEXEC */));
-                return (fds[0], fds[1]);
-            }
-
-            public static void Write(int fd, string text)
-            {
-                var bytes = Encoding.ASCII.GetBytes(text);
-                Assert.Equal(bytes.Length, (int)write(fd, bytes, bytes.Length));
-            }
-
-            public static string Read(int fd)
-            {
-                var bytes = new byte[64];
-                var n = (int)read(fd, bytes, bytes.Length);
-                return n <= 0 ? "" : Encoding.ASCII.GetString(bytes, 0, n);
-            }
-
-            public static void Close(params int[] fds)
-            {
-                foreach (var fd in fds)
-                    close(fd);
-            }
-        }
-
-        sealed class Compositor : WlCompositor.ServerListener
-        {
-            public WlSurface.Server? Surface;
-            protected override void CreateSurface(WlCompositor.Server resource, NewId<WlSurface.Server, WlSurface.ServerListener> id) => Surface = id.Take(null);
-            protected override void CreateRegion(WlCompositor.Server resource, NewId<WlRegion.Server, WlRegion.ServerListener> id) => id.Take(null);
-            protected override void Release(WlCompositor.Server resource) { }
-        }
-
         /// <summary>A loopback with a compositor and the global under test, and a client surface.</summary>
-        static Loopback Start<T>(uint version, IWlEventsListener listener, out Compositor compositor, out WlSurface surface)
+        static Loopback Start<T>(uint version, IWlEventsListener listener, out TestCompositor compositor, out WlSurface surface)
             where T : WlResource, IWlProxyTypeDescriptorProvider
         {
-            var c = compositor = new Compositor();
+            var c = compositor = new TestCompositor();
             var loop = new Loopback(server =>
             {
                 server.AddGlobal<WlCompositor.Server>(6, _ => c);
@@ -134,8 +90,8 @@ namespace NWayland.Tests
             bufferParams.Add(planeOut, 1, 16, 256, 0x0100_0000, 2);
             bufferParams.Create(64, -32, 0x34325258, ZwpLinuxBufferParamsV1.FlagsEnum.YInvert | ZwpLinuxBufferParamsV1.FlagsEnum.BottomFirst);
             loop.Roundtrip();
-            Assert.Same(compositor.Surface, dmabuf.FeedbackSurface);
-            Assert.Equal("dmabuf", Fd.Read(plane));
+            Assert.Same(compositor.Surfaces.Single(), dmabuf.FeedbackSurface);
+            Assert.Equal("dmabuf", Fd.ReadAll(plane));
             Assert.Equal((1u, 16u, 256u, 0x0100_0000u, 2u), dmabuf.Params.Plane);
             Assert.Equal((64, -32, 0x34325258u, ZwpLinuxBufferParamsV1.FlagsEnum.YInvert | ZwpLinuxBufferParamsV1.FlagsEnum.BottomFirst), dmabuf.Params.Created);
 
@@ -143,7 +99,7 @@ namespace NWayland.Tests
             dmabuf.Feedback.MainDevice(new byte[] { 3, 0, 0, 0, 226, 0, 0, 0 });
             var serverBuffer = dmabuf.ParamsResource!.Created();
             loop.Roundtrip();
-            Assert.Equal("table", Fd.Read(table));
+            Assert.Equal("table", Fd.ReadAll(table));
             Assert.Equal(48u, tableSize);
             Assert.Equal(new byte[] { 3, 0, 0, 0, 226, 0, 0, 0 }, device);
             Assert.Equal(serverBuffer.Id, buffer!.Id);
@@ -190,8 +146,8 @@ namespace NWayland.Tests
             syncSurface.SetAcquirePoint(timeline, 1, 5);
             syncSurface.SetReleasePoint(timeline, 0, 0xFFFF_FFFF);
             loop.Roundtrip();
-            Assert.Equal("timeline", Fd.Read(read));
-            Assert.Same(compositor.Surface, syncobj.Surface);
+            Assert.Equal("timeline", Fd.ReadAll(read));
+            Assert.Same(compositor.Surfaces.Single(), syncobj.Surface);
             Assert.NotNull(syncobj.Timeline);
             Assert.Equal((syncobj.Timeline!, 1u, 5u), syncobj.SyncSurface.Acquire);
             Assert.Equal((syncobj.Timeline!, 0u, 0xFFFF_FFFFu), syncobj.SyncSurface.Release);
@@ -231,12 +187,12 @@ namespace NWayland.Tests
             sync.SetAcquireFence(fenceOut);
             var release = sync.GetRelease(new ZwpLinuxBufferReleaseV1.Listener.Relay { OnFencedRelease = (_, fd) => Fd.Write(fd.Fd, "released") });
             loop.Roundtrip();
-            Assert.Same(compositor.Surface, explicitSync.Surface);
-            Assert.Equal("fence", Fd.Read(fence));
+            Assert.Same(compositor.Surfaces.Single(), explicitSync.Surface);
+            Assert.Equal("fence", Fd.ReadAll(fence));
 
             explicitSync.Sync.Release!.FencedRelease(releasedOut);
             loop.Roundtrip();
-            Assert.Equal("released", Fd.Read(released));
+            Assert.Equal("released", Fd.ReadAll(released));
             Assert.True(release.IsDisposed);
             Fd.Close(fence, fenceOut, released, releasedOut);
         }
@@ -302,7 +258,7 @@ namespace NWayland.Tests
             fifo.SetBarrier();
             fifo.Destroy();
             loop.Roundtrip();
-            Assert.Same(compositor.Surface, manager.Surface);
+            Assert.Same(compositor.Surfaces.Single(), manager.Surface);
             Assert.Equal(new[] { "wait_barrier", "set_barrier", "destroy" }, manager.Fifo.Calls);
         }
 
@@ -334,7 +290,7 @@ namespace NWayland.Tests
             using var loop = Start<WpCommitTimingManagerV1.Server>(1, timing, out var compositor, out var surface);
             loop.Bind<WpCommitTimingManagerV1>(1).GetTimer(surface).SetTimestamp(1, 705032704, 999_999_999);
             loop.Roundtrip();
-            Assert.Same(compositor.Surface, timing.Surface);
+            Assert.Same(compositor.Surfaces.Single(), timing.Surface);
             Assert.Equal((1u, 705032704u, 999_999_999u), timing.Timer.Timestamp);
         }
 
@@ -366,7 +322,7 @@ namespace NWayland.Tests
             using var loop = Start<WpTearingControlManagerV1.Server>(1, manager, out var compositor, out var surface);
             loop.Bind<WpTearingControlManagerV1>(1).GetTearingControl(surface).SetPresentationHint(WpTearingControlV1.PresentationHintEnum.Async);
             loop.Roundtrip();
-            Assert.Same(compositor.Surface, manager.Surface);
+            Assert.Same(compositor.Surfaces.Single(), manager.Surface);
             Assert.Equal(WpTearingControlV1.PresentationHintEnum.Async, manager.Control.Hint);
         }
 
@@ -398,7 +354,7 @@ namespace NWayland.Tests
             using var loop = Start<WpContentTypeManagerV1.Server>(1, manager, out var compositor, out var surface);
             loop.Bind<WpContentTypeManagerV1>(1).GetSurfaceContentType(surface).SetContentType(WpContentTypeV1.TypeEnum.Game);
             loop.Roundtrip();
-            Assert.Same(compositor.Surface, manager.Surface);
+            Assert.Same(compositor.Surfaces.Single(), manager.Surface);
             Assert.Equal(WpContentTypeV1.TypeEnum.Game, manager.Type.Value);
         }
 
@@ -424,7 +380,7 @@ namespace NWayland.Tests
             uint? scale = null;
             loop.Bind<WpFractionalScaleManagerV1>(1).GetFractionalScale(surface, new WpFractionalScaleV1.Listener.Relay { OnPreferredScale = (_, s) => scale = s });
             loop.Roundtrip();
-            Assert.Same(compositor.Surface, manager.Surface);
+            Assert.Same(compositor.Surfaces.Single(), manager.Surface);
 
             manager.Scale!.PreferredScale(180);
             loop.Roundtrip();
@@ -442,7 +398,7 @@ namespace NWayland.Tests
             {
                 id.Take(Context);
                 Fd.Write(listenFd.Fd, "listen");
-                CloseFdContent = Fd.Read(closeFd.Fd);
+                CloseFdContent = Fd.ReadAll(closeFd.Fd);
             }
         }
 
@@ -470,7 +426,7 @@ namespace NWayland.Tests
             context.SetInstanceId("42");
             context.Commit();
             loop.Roundtrip();
-            Assert.Equal("listen", Fd.Read(listen));
+            Assert.Equal("listen", Fd.ReadAll(listen));
             Assert.Equal("close", manager.CloseFdContent);
             Assert.Equal(new[] { "engine org.flatpak", "app org.example.App", "instance 42", "commit" }, manager.Context.Calls);
             Fd.Close(listen, listenOut, closeIn, close);

@@ -161,7 +161,7 @@ namespace NWayland.Tests
             Assert.True(fd >= 0);
             Assert.Equal(0, ftruncate(fd, stride * height));
             var pool = shm.CreatePool(fd, stride * height);
-            close(fd);
+            Fd.Close(fd);
             var buffer = pool.CreateBuffer(0, width, height, stride, WlShm.FormatEnum.Xrgb8888);
             surface.Attach(buffer, 0, 0);
             surface.Damage(0, 0, width, height);
@@ -181,9 +181,6 @@ namespace NWayland.Tests
 
         [DllImport("libc")]
         static extern int ftruncate(int fd, long length);
-
-        [DllImport("libc")]
-        static extern int close(int fd);
 
         [DllImport("libwayland-client.so.0")]
         static extern unsafe IntPtr wl_proxy_marshal_array_flags(IntPtr proxy, uint opcode, IntPtr iface, uint version, uint flags, ulong* args);

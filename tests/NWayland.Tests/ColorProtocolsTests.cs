@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
-using System.Runtime.InteropServices;
-using Microsoft.Win32.SafeHandles;
 using NWayland.Interop;
 using NWayland.Protocols.ColorManagementV1;
 using NWayland.Protocols.ColorRepresentationV1;
@@ -18,22 +15,9 @@ namespace NWayland.Tests
     /// </summary>
     public class ColorProtocolsTests
     {
-        [DllImport("libc", EntryPoint = "pipe")]
-        static extern int Pipe(int[] fds);
-
-        [DllImport("libc", EntryPoint = "close")]
-        static extern int Close(int fd);
-
-        sealed class Compositor : WlCompositor.ServerListener
-        {
-            protected override void CreateSurface(WlCompositor.Server resource, NewId<WlSurface.Server, WlSurface.ServerListener> id) => id.Take(null);
-            protected override void CreateRegion(WlCompositor.Server resource, NewId<WlRegion.Server, WlRegion.ServerListener> id) => id.Take(null);
-            protected override void Release(WlCompositor.Server resource) { }
-        }
-
         static Loopback WithCompositor(System.Action<NWayland.Server.WlServer> globals) => new(server =>
         {
-            server.AddGlobal<WlCompositor.Server>(6, _ => new Compositor());
+            server.AddGlobal<WlCompositor.Server>(6, _ => new TestCompositor());
             globals(server);
         });
 
@@ -92,11 +76,8 @@ namespace NWayland.Tests
         {
             protected override void Create(WpImageDescriptionCreatorIccV1.Server resource, NewId<WpImageDescriptionV1.Server, WpImageDescriptionV1.ServerListener> imageDescription) =>
                 imageDescription.Take(null).Failed(WpImageDescriptionV1.CauseEnum.Unsupported, "ICC v4 only");
-            protected override void SetIccFile(WpImageDescriptionCreatorIccV1.Server resource, WaylandFd iccProfile, uint offset, uint length)
-            {
-                using var read = new StreamReader(new FileStream(new SafeFileHandle(iccProfile.Take(), true), FileAccess.Read));
-                log.Add($"icc_file {read.ReadToEnd()} {offset} {length}");
-            }
+            protected override void SetIccFile(WpImageDescriptionCreatorIccV1.Server resource, WaylandFd iccProfile, uint offset, uint length) =>
+                log.Add($"icc_file {Fd.ReadAll(iccProfile.Fd)} {offset} {length}");
         }
 
         sealed class ColorSurface(List<string> log) : WpColorManagementSurfaceV1.ServerListener
@@ -123,13 +104,12 @@ namespace NWayland.Tests
             uint? ready = null;
             var description = creator.Create(new WpImageDescriptionV1.Listener.Relay { OnReady = (_, identity) => ready = identity });
 
-            var pipe = new int[2];
-            Assert.Equal(0, Pipe(pipe));
-            using (var write = new FileStream(new SafeFileHandle(pipe[1], true), FileAccess.Write))
-                write.Write("profile"u8);
+            var (read, write) = Fd.Pipe();
+            Fd.Write(write, "profile");
+            Fd.Close(write);
             var icc = manager.CreateIccCreator();
-            icc.SetIccFile(pipe[0], 16, 7);
-            Close(pipe[0]);
+            icc.SetIccFile(read, 16, 7);
+            Fd.Close(read);
             string? failed = null;
             icc.Create(new WpImageDescriptionV1.Listener.Relay { OnFailed = (_, cause, msg) => failed = $"{cause} {msg}" });
             loop.Roundtrip();

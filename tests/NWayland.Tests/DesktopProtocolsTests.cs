@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
-using System.Text;
-using Microsoft.Win32.SafeHandles;
 using NWayland.Interop;
 using NWayland.Protocols.ExtDataControlV1;
 using NWayland.Protocols.ExtForeignToplevelListV1;
@@ -24,9 +21,6 @@ namespace NWayland.Tests
     /// </summary>
     public class DesktopProtocolsTests
     {
-        [DllImport("libc", SetLastError = true)]
-        static extern int pipe(int[] fds);
-
         sealed class DataManager : ExtDataControlManagerV1.ServerListener
         {
             public ExtDataControlDeviceV1.Server? Device;
@@ -46,8 +40,7 @@ namespace NWayland.Tests
             protected override void Receive(ExtDataControlOfferV1.Server resource, string? mimeType, WaylandFd fd)
             {
                 MimeType = mimeType;
-                using var stream = new FileStream(new SafeFileHandle(fd.Take(), true), FileAccess.Write);
-                stream.Write(Encoding.UTF8.GetBytes("clipboard text"));
+                Fd.Write(fd.Fd, "clipboard text");
             }
             protected override void Destroy(ExtDataControlOfferV1.Server resource) { }
         }
@@ -82,15 +75,13 @@ namespace NWayland.Tests
             Assert.NotNull(offer);
             Assert.Same(offer, selection);
 
-            var fds = new int[2];
-            Assert.Equal(0, pipe(fds));
-            using var reader = new FileStream(new SafeFileHandle(fds[0], true), FileAccess.Read);
-            using (var writer = new SafeFileHandle(fds[1], true))
-                offer!.Receive("text/plain;charset=utf-8", (int)writer.DangerousGetHandle());
+            var (read, write) = Fd.Pipe();
+            offer!.Receive("text/plain;charset=utf-8", write);
+            Fd.Close(write);
             loop.Roundtrip();
             Assert.Equal("text/plain;charset=utf-8", serverOffer.MimeType);
-            using var text = new StreamReader(reader, Encoding.UTF8);
-            Assert.Equal("clipboard text", text.ReadToEnd());
+            Assert.Equal("clipboard text", Fd.ReadAll(read));
+            Fd.Close(read);
         }
 
         sealed class ToplevelList : ExtForeignToplevelListV1.ServerListener

@@ -31,18 +31,10 @@ namespace NWayland.Tests
         /// <summary>The server's compositor and seat: the surfaces, pointer and keyboard clients made.</summary>
         sealed class Core
         {
-            public readonly List<WlSurface.Server> Surfaces = new();
-            public readonly List<WlRegion.Server> Regions = new();
+            public readonly TestCompositor Compositor = new();
             public readonly List<WlSeat.Server> Seats = new();
             public WlPointer.Server? Pointer;
             public WlKeyboard.Server? Keyboard;
-        }
-
-        sealed class Compositor(Core core) : WlCompositor.ServerListener
-        {
-            protected override void CreateSurface(WlCompositor.Server resource, NewId<WlSurface.Server, WlSurface.ServerListener> id) => core.Surfaces.Add(id.Take(null));
-            protected override void CreateRegion(WlCompositor.Server resource, NewId<WlRegion.Server, WlRegion.ServerListener> id) => core.Regions.Add(id.Take(null));
-            protected override void Release(WlCompositor.Server resource) { }
         }
 
         sealed class Seat(Core core) : WlSeat.ServerListener
@@ -58,7 +50,7 @@ namespace NWayland.Tests
         {
             var loop = new Loopback(server =>
             {
-                server.AddGlobal<WlCompositor.Server>(6, _ => new Compositor(core));
+                server.AddGlobal<WlCompositor.Server>(6, _ => core.Compositor);
                 server.AddGlobal<WlSeat.Server>(7, s => { core.Seats.Add(s); return new Seat(core); });
                 globals(server);
             });
@@ -119,7 +111,7 @@ namespace NWayland.Tests
             var serverTool = manager.TabletSeat.ToolAdded(toolListener);
             serverTablet.Name("Pen Tablet");
             serverTool.Type(T1.ZwpTabletToolV1.TypeEnum.Airbrush);
-            serverTool.ProximityIn(42, serverTablet, core.Surfaces.Single());
+            serverTool.ProximityIn(42, serverTablet, core.Compositor.Surfaces.Single());
             serverTool.Motion(12.5, -3.25);
             loop.Roundtrip();
             Assert.Equal("Pen Tablet", name);
@@ -190,7 +182,7 @@ namespace NWayland.Tests
             var serverGroup = manager.TabletSeat.PadAdded().Group();
             serverTablet.Name("Pen Tablet");
             serverTool.Capability(T2.ZwpTabletToolV2.CapabilityEnum.Wheel);
-            serverTool.ProximityIn(42, serverTablet, core.Surfaces.Single());
+            serverTool.ProximityIn(42, serverTablet, core.Compositor.Surfaces.Single());
             serverTool.Motion(12.5, -3.25);
             serverTool.Wheel(-15.0, -1);
             serverGroup.Buttons(MemoryMarshal.AsBytes<int>(new[] { 0, 3 }));
@@ -202,7 +194,7 @@ namespace NWayland.Tests
 
             tool!.SetCursor(42, surface, -4, 7);
             loop.Roundtrip();
-            Assert.Equal((42u, (WlSurface.Server?)core.Surfaces.Single(), -4, 7), toolListener.Cursor);
+            Assert.Equal((42u, (WlSurface.Server?)core.Compositor.Surfaces.Single(), -4, 7), toolListener.Cursor);
         }
 
         // ---- cursor-shape-v1 ----
@@ -275,7 +267,7 @@ namespace NWayland.Tests
                 new ZwpLockedPointerV1.Listener.Relay { OnLocked = _ => locked++ });
             lockedPointer.SetCursorPositionHint(10.5, -0.25);
             loop.Roundtrip();
-            Assert.Equal(new object?[] { core.Surfaces.Single(), core.Pointer, null, ZwpPointerConstraintsV1.LifetimeEnum.Persistent }, constraints.Lock);
+            Assert.Equal(new object?[] { core.Compositor.Surfaces.Single(), core.Pointer, null, ZwpPointerConstraintsV1.LifetimeEnum.Persistent }, constraints.Lock);
             Assert.Equal((10.5, -0.25), constraints.LockedListener.Hint);
 
             constraints.Locked!.Locked();
@@ -317,7 +309,7 @@ namespace NWayland.Tests
             loop.Roundtrip();
             Assert.Same(core.Pointer, gestures.Pointer);
 
-            gestures.Pinch!.Begin(5, 1000, core.Surfaces.Single(), 3);
+            gestures.Pinch!.Begin(5, 1000, core.Compositor.Surfaces.Single(), 3);
             gestures.Pinch.Update(1010, 1.5, -2.75, 0.5, 90);
             gestures.Pinch.End(6, 1020, 1);
             loop.Roundtrip();
@@ -343,7 +335,7 @@ namespace NWayland.Tests
             using var loop = Start(core, server => server.AddGlobal<WpPointerWarpV1.Server>(1, _ => warp), out var compositor, out var seat);
             loop.Bind<WpPointerWarpV1>(1).WarpPointer(compositor.CreateSurface(), seat.GetPointer(), 100.25, -7.5, 77);
             loop.Roundtrip();
-            Assert.Equal(new object?[] { core.Surfaces.Single(), core.Pointer, 100.25, -7.5, 77u }, warp.Warp);
+            Assert.Equal(new object?[] { core.Compositor.Surfaces.Single(), core.Pointer, 100.25, -7.5, 77u }, warp.Warp);
         }
 
         // ---- xwayland-keyboard-grab-unstable-v1 ----
@@ -364,7 +356,7 @@ namespace NWayland.Tests
             using var loop = Start(core, server => server.AddGlobal<ZwpXwaylandKeyboardGrabManagerV1.Server>(1, _ => manager), out var compositor, out var seat);
             loop.Bind<ZwpXwaylandKeyboardGrabManagerV1>(1).GrabKeyboard(compositor.CreateSurface(), seat);
             loop.Roundtrip();
-            Assert.Equal(new object?[] { "zwp_xwayland_keyboard_grab_v1", core.Surfaces.Single(), core.Seats.Single() }, manager.Grab);
+            Assert.Equal(new object?[] { "zwp_xwayland_keyboard_grab_v1", core.Compositor.Surfaces.Single(), core.Seats.Single() }, manager.Grab);
         }
 
         // ---- idle-inhibit-unstable-v1 ----
@@ -395,7 +387,7 @@ namespace NWayland.Tests
             using var loop = Start(core, server => server.AddGlobal<ZwpIdleInhibitManagerV1.Server>(1, _ => manager), out var compositor, out _);
             var inhibitor = loop.Bind<ZwpIdleInhibitManagerV1>(1).CreateInhibitor(compositor.CreateSurface());
             loop.Roundtrip();
-            Assert.Same(core.Surfaces.Single(), manager.Surface);
+            Assert.Same(core.Compositor.Surfaces.Single(), manager.Surface);
 
             inhibitor.Destroy();
             loop.Roundtrip();
@@ -504,7 +496,7 @@ namespace NWayland.Tests
             var filter = loop.Bind<XxKeyboardFilterManagerV1>(1).BindToInputMethod(seat.GetKeyboard(), inputMethod, compositor.CreateSurface());
             filter.Filter(31, XxKeyboardFilterV1.FilterActionEnum.Passthrough);
             loop.Roundtrip();
-            Assert.Equal(new object?[] { core.Keyboard, inputMethods.InputMethod, core.Surfaces.Single() }, filters.Bound);
+            Assert.Equal(new object?[] { core.Keyboard, inputMethods.InputMethod, core.Compositor.Surfaces.Single() }, filters.Bound);
             Assert.Equal((31u, XxKeyboardFilterV1.FilterActionEnum.Passthrough), filters.Filter.Filtered);
         }
     }

@@ -15,44 +15,6 @@ namespace NWayland.Tests
     /// </summary>
     public class ServerTests
     {
-        sealed class Compositor : WlCompositor.ServerListener
-        {
-            public readonly List<WlSurface.Server> Surfaces = new();
-            public readonly Region Region = new();
-            public readonly Surface Surface = new();
-            protected override void CreateSurface(WlCompositor.Server resource, NewId<WlSurface.Server, WlSurface.ServerListener> id) => Surfaces.Add(id.Take(Surface));
-            protected override void CreateRegion(WlCompositor.Server resource, NewId<WlRegion.Server, WlRegion.ServerListener> id) => Region.Resources.Add(id.Take(Region));
-            protected override void Release(WlCompositor.Server resource) { }
-        }
-
-        sealed class Region : WlRegion.ServerListener
-        {
-            public readonly List<WlRegion.Server> Resources = new();
-            public readonly List<(int, int, int, int)> Added = new();
-            protected override void Destroy(WlRegion.Server resource) { }
-            protected override void Add(WlRegion.Server resource, int x, int y, int width, int height) => Added.Add((x, y, width, height));
-            protected override void Subtract(WlRegion.Server resource, int x, int y, int width, int height) { }
-        }
-
-        sealed class Surface : WlSurface.ServerListener
-        {
-            public readonly List<string> Calls = new();
-            public WlRegion.Server? InputRegion;
-            public WlCallback.Server? FrameCallback;
-            protected override void Destroy(WlSurface.Server resource) { }
-            protected override void Attach(WlSurface.Server resource, WlBuffer.Server? buffer, int x, int y) => Calls.Add($"attach {buffer?.Id.ToString() ?? "null"} {x} {y}");
-            protected override void Damage(WlSurface.Server resource, int x, int y, int width, int height) { }
-            protected override void Frame(WlSurface.Server resource, NewId<WlCallback.Server, WlCallback.ServerListener> callback) => FrameCallback = callback.Take(null);
-            protected override void SetOpaqueRegion(WlSurface.Server resource, WlRegion.Server? region) { }
-            protected override void SetInputRegion(WlSurface.Server resource, WlRegion.Server? region) => InputRegion = region;
-            protected override void Commit(WlSurface.Server resource) => Calls.Add("commit");
-            protected override void SetBufferTransform(WlSurface.Server resource, WlOutput.TransformEnum transform) { }
-            protected override void SetBufferScale(WlSurface.Server resource, int scale) { }
-            protected override void DamageBuffer(WlSurface.Server resource, int x, int y, int width, int height) { }
-            protected override void Offset(WlSurface.Server resource, int x, int y) { }
-            protected override void GetRelease(WlSurface.Server resource, NewId<WlCallback.Server, WlCallback.ServerListener> callback) { }
-        }
-
         sealed class Seat : WlSeat.ServerListener
         {
             public WlPointer.Server? Pointer;
@@ -63,9 +25,9 @@ namespace NWayland.Tests
             protected override void Release(WlSeat.Server resource) { }
         }
 
-        static (Loopback, Compositor) WithCompositor(Action<NWayland.Server.WlServer>? more = null)
+        static (Loopback, TestCompositor) WithCompositor(Action<NWayland.Server.WlServer>? more = null)
         {
-            var compositor = new Compositor();
+            var compositor = new TestCompositor();
             var loop = new Loopback(server =>
             {
                 server.AddGlobal<WlCompositor.Server>(6, _ => compositor);
@@ -104,7 +66,7 @@ namespace NWayland.Tests
             Assert.Equal(6u, compositor.Surfaces[0].Version);
             Assert.Equal(new[] { (1, -2, 30, 40) }, compositor.Region.Added);
             Assert.Equal(new[] { "attach null 5 6", "commit" }, compositor.Surface.Calls);
-            Assert.Same(compositor.Region.Resources.Single(), compositor.Surface.InputRegion);
+            Assert.Same(compositor.Regions.Single(), compositor.Surface.InputRegion);
         }
 
         [Fact]
@@ -169,8 +131,7 @@ namespace NWayland.Tests
             protected override void Accept(WlDataOffer.Server resource, uint serial, string? mimeType) { }
             protected override void Receive(WlDataOffer.Server resource, string mimeType, WaylandFd fd)
             {
-                using var stream = new FileStream(new SafeFileHandle(fd.Take(), true), FileAccess.Write);
-                stream.Write(Encoding.UTF8.GetBytes($"{mimeType}: hello"));
+                Fd.Write(fd.Fd, $"{mimeType}: hello");
                 Received = mimeType;
             }
             protected override void Destroy(WlDataOffer.Server resource) { }
@@ -201,14 +162,13 @@ namespace NWayland.Tests
             Assert.NotNull(offer);
             Assert.Equal(new[] { "text/plain" }, mimeTypes);
 
-            var pipe = new int[2];
-            Assert.Equal(0, Pipe(pipe));
-            offer!.Receive("text/plain", pipe[1]);
-            Close(pipe[1]);
+            var (read, write) = Fd.Pipe();
+            offer!.Receive("text/plain", write);
+            Fd.Close(write);
             loop.Roundtrip();
             Assert.Equal("text/plain", serverOffer.Received);
-            using var read = new StreamReader(new FileStream(new SafeFileHandle(pipe[0], true), FileAccess.Read));
-            Assert.Equal("text/plain: hello", read.ReadToEnd());
+            Assert.Equal("text/plain: hello", Fd.ReadAll(read));
+            Fd.Close(read);
         }
 
         [Fact]
@@ -245,6 +205,14 @@ namespace NWayland.Tests
         }
 
         [Fact]
+        public void AnExceptionFromAListenerComesOutOfTheDispatchingCall()
+        {
+            using var loop = new Loopback(server => server.AddGlobal<WlSeat.Server>(2, seat => { seat.Name("seat0"); return new Seat(); }));
+            loop.Bind<WlSeat>(2, new WlSeat.Listener.Relay { OnName = (_, name) => throw new InvalidOperationException(name) });
+            Assert.Equal("seat0", Assert.Throws<InvalidOperationException>(loop.Roundtrip).Message);
+        }
+
+        [Fact]
         public void AClientThatDisconnectsHasItsResourcesDestroyed()
         {
             var (loop, compositor) = WithCompositor();
@@ -259,11 +227,5 @@ namespace NWayland.Tests
                 loop.Server.Dispatch(10);
             Assert.True(surface.IsDestroyed);
         }
-
-        [System.Runtime.InteropServices.DllImport("libc", EntryPoint = "pipe")]
-        static extern int Pipe(int[] fds);
-
-        [System.Runtime.InteropServices.DllImport("libc", EntryPoint = "close")]
-        static extern int Close(int fd);
     }
 }

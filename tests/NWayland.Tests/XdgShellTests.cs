@@ -65,7 +65,7 @@ namespace NWayland.Tests
 
         public void Register(WlServer server)
         {
-            server.AddGlobal<WlCompositor.Server>(6, _ => new CompositorHandler());
+            server.AddGlobal<WlCompositor.Server>(6, _ => new TestCompositor());
             server.AddGlobal<XdgWmBase.Server>(7, _ => new WmBaseHandler(this));
         }
 
@@ -74,13 +74,6 @@ namespace NWayland.Tests
         {
             surface = loop.Bind<WlCompositor>(6).CreateSurface();
             return loop.Bind<XdgWmBase>(7).GetXdgSurface(surface).GetToplevel();
-        }
-
-        sealed class CompositorHandler : WlCompositor.ServerListener
-        {
-            protected override void CreateSurface(WlCompositor.Server resource, NewId<WlSurface.Server, WlSurface.ServerListener> id) { }
-            protected override void CreateRegion(WlCompositor.Server resource, NewId<WlRegion.Server, WlRegion.ServerListener> id) { }
-            protected override void Release(WlCompositor.Server resource) { }
         }
 
         sealed class WmBaseHandler(ShellKit kit) : XdgWmBase.ServerListener
