@@ -81,7 +81,6 @@ namespace NWayland.Interop
         [DllImport(ServerLib)] public static extern IntPtr wl_resource_get_client(IntPtr resource);
         [DllImport(ServerLib)] public static extern void wl_resource_post_event_array(IntPtr resource, uint opcode, ulong* args);
         [DllImport(ServerLib)] public static extern void wl_resource_post_error(IntPtr resource, uint code, string format);
-        [DllImport(ServerLib)] public static extern void wl_resource_post_no_memory(IntPtr resource);
 
         [DllImport("libc", SetLastError = true)] public static extern int close(int fd);
     }

@@ -56,8 +56,6 @@ namespace NWayland.Server
                 throw new InvalidOperationException("wl_event_loop_dispatch failed");
         }
 
-        public void Flush() => Native.wl_display_flush_clients(Display);
-
         /// <summary>Destroys the display with its clients, their resources and the globals.</summary>
         public void Dispose()
         {
