@@ -76,6 +76,7 @@ namespace NWayland.Interop
         [DllImport(ServerLib)] public static extern IntPtr wl_resource_create(IntPtr client, IntPtr iface, int version, uint id);
         [DllImport(ServerLib)] public static extern void wl_resource_set_dispatcher(IntPtr resource, delegate* unmanaged<IntPtr, IntPtr, uint, IntPtr, ulong*, int> dispatcher, IntPtr implementation, IntPtr data, delegate* unmanaged<IntPtr, void> destroy);
         [DllImport(ServerLib)] public static extern void wl_resource_destroy(IntPtr resource);
+        [DllImport(ServerLib)] public static extern void wl_resource_add_destroy_listener(IntPtr resource, IntPtr listener);
         [DllImport(ServerLib)] public static extern uint wl_resource_get_id(IntPtr resource);
         [DllImport(ServerLib)] public static extern int wl_resource_get_version(IntPtr resource);
         [DllImport(ServerLib)] public static extern IntPtr wl_resource_get_client(IntPtr resource);

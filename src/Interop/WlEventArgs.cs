@@ -68,7 +68,9 @@ namespace NWayland.Interop
             return WlProxy.Wrap(T.ProxyType, handle, parent.Display, T.ProxyType.IsFrozen ? 1 : Native.wl_proxy_get_version(handle), null, true);
         }
 
-        public T? GetServerResource<T>(int index) where T : WlResource => WlResource.FromHandle((IntPtr)_args[index]) as T;
+        /// <summary>The resource of an object argument, wrapped as it is if libwayland-server made it (a wl_registry).</summary>
+        public T? GetServerResource<T>(int index) where T : WlResource =>
+            (WlResource.FromHandle((IntPtr)_args[index]) ?? WlResource.Wrap(_message.Arguments[index].Interface, (IntPtr)_args[index])) as T;
 
         public NewId<T, TListener> GetServerNewId<T, TListener>(int index)
             where T : WlResource, IWlProxyTypeDescriptorProvider where TListener : class, IWlEventsListener

@@ -99,11 +99,9 @@ namespace NWayland.Interop
             finally
             {
                 e.CloseFds();
-                if (description.Destructor && !proxy.IsDisposed)
-                {
-                    Native.wl_proxy_destroy(target);
-                    proxy.Forget();
-                }
+                // Forgets the proxy; the native one is destroyed only if this object owns it.
+                if (description.Destructor)
+                    proxy.Dispose();
             }
             return 0;
         }

@@ -73,8 +73,34 @@ namespace NWayland.Server
         internal static WlResource? FromHandle(IntPtr handle) =>
             handle != IntPtr.Zero && Resources.TryGetValue(handle, out var resource) ? resource : null;
 
+        /// <summary>
+        /// Wraps a resource libwayland-server made itself, leaving its native implementation in
+        /// place; a destroy listener forgets it when it is gone.
+        /// </summary>
+        internal static WlResource? Wrap(WlProxyTypeDescriptor? descriptor, IntPtr handle)
+        {
+            if (handle == IntPtr.Zero || descriptor?.ServerFactory == null)
+                return null;
+            var resource = descriptor.ServerFactory(new WlResourceCreationContext { Handle = handle, Descriptor = descriptor });
+            Resources[handle] = resource;
+            // struct wl_listener { struct wl_list link; wl_notify_func_t notify; }
+            var listener = (IntPtr*)NativeMemory.AllocZeroed((nuint)(3 * sizeof(IntPtr)));
+            listener[2] = (IntPtr)(delegate* unmanaged<IntPtr, IntPtr, void>)&OnWrappedDestroy;
+            Native.wl_resource_add_destroy_listener(handle, (IntPtr)listener);
+            return resource;
+        }
+
         [UnmanagedCallersOnly]
-        static void OnDestroy(IntPtr handle)
+        static void OnWrappedDestroy(IntPtr listener, IntPtr handle)
+        {
+            NativeMemory.Free((void*)listener);
+            Forget(handle);
+        }
+
+        [UnmanagedCallersOnly]
+        static void OnDestroy(IntPtr handle) => Forget(handle);
+
+        static void Forget(IntPtr handle)
         {
             if (Resources.TryRemove(handle, out var resource))
                 resource._handle = IntPtr.Zero;

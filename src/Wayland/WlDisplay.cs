@@ -75,9 +75,10 @@ namespace NWayland.Protocols.Wayland
             if (result >= 0)
                 return result;
             var error = Native.wl_display_get_error(Handle);
-            if (error == EPROTO)
+            // Errors on wl_display itself set EINVAL or ENOMEM, but still name the interface.
+            var code = Native.wl_display_get_protocol_error(Handle, out var iface, out var id);
+            if (error == EPROTO || iface != null)
             {
-                var code = Native.wl_display_get_protocol_error(Handle, out var iface, out var id);
                 throw new WlProtocolException(iface == null ? null : System.Runtime.InteropServices.Marshal.PtrToStringUTF8(iface->Name), id, code);
             }
             if (error == 11 /* EAGAIN: flush could not write everything yet */)

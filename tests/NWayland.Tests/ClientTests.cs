@@ -124,7 +124,8 @@ namespace NWayland.Tests
         {
             using var display = _weston.Connect();
             // A registry made by native code on the same connection, as a C toolkit would.
-            var iface = NativeLibrary.GetExport(NativeLibrary.Load("libwayland-client.so.0"), "wl_registry_interface");
+            var lib = NativeLibrary.Load("libwayland-client.so.0");
+            var iface = NativeLibrary.GetExport(lib, "wl_registry_interface");
             var args = stackalloc ulong[1];
             var handle = wl_proxy_marshal_array_flags(display.Handle, 1, iface, 1, 0, args);
             var globals = new Globals();
@@ -133,6 +134,15 @@ namespace NWayland.Tests
             Assert.Contains("wl_shm", globals.All.Keys);
             registry.Dispose();
             Assert.True(registry.IsDisposed);
+
+            // A wl_callback its native owner keeps: after done the owner destroys it, once.
+            var native = wl_proxy_marshal_array_flags(display.Handle, 0, NativeLibrary.GetExport(lib, "wl_callback_interface"), 1, 0, args);
+            var done = false;
+            var callback = WlCallback.Import(display, display, native, false, new WlCallback.Listener.Relay { OnDone = (_, _) => done = true });
+            display.Roundtrip();
+            Assert.True(done && callback.IsDisposed);
+            wl_proxy_destroy(native);
+            display.Roundtrip();
         }
 
         [Fact]
@@ -181,6 +191,9 @@ namespace NWayland.Tests
 
         [DllImport("libc")]
         static extern int ftruncate(int fd, long length);
+
+        [DllImport("libwayland-client.so.0")]
+        static extern void wl_proxy_destroy(IntPtr proxy);
 
         [DllImport("libwayland-client.so.0")]
         static extern unsafe IntPtr wl_proxy_marshal_array_flags(IntPtr proxy, uint opcode, IntPtr iface, uint version, uint flags, ulong* args);

@@ -205,6 +205,45 @@ namespace NWayland.Tests
         }
 
         [Fact]
+        public void ARequestOnAnObjectTheCompositorDestroyedIsAnInvalidObjectError()
+        {
+            var (loop, compositor) = WithCompositor();
+            using var _ = loop;
+            var region = loop.Bind<WlCompositor>(6).CreateRegion();
+            loop.Roundtrip();
+
+            compositor.Regions.Single().Destroy();
+            region.Add(0, 0, 1, 1);
+            var error = Assert.Throws<WlProtocolException>(loop.Roundtrip);
+            Assert.Equal(("wl_display", 1u, (uint)WlDisplay.ErrorEnum.InvalidObject), (error.Interface, error.ObjectId, error.Code));
+        }
+
+        sealed class Fixes : WlFixes.ServerListener
+        {
+            public WlRegistry.Server? Registry;
+            protected override void Destroy(WlFixes.Server resource) { }
+            protected override void DestroyRegistry(WlFixes.Server resource, WlRegistry.Server registry)
+            {
+                Registry = registry;
+                registry.Destroy();
+            }
+        }
+
+        [Fact]
+        public void DestroyRegistryReachesTheRegistryLibwaylandMadeAndDestroysIt()
+        {
+            var fixes = new Fixes();
+            using var loop = new Loopback(server => server.AddGlobal<WlFixes.Server>(1, _ => fixes));
+            loop.Bind<WlFixes>(1).DestroyRegistry(loop.Registry);
+            loop.Roundtrip();
+            Assert.True(fixes.Registry!.IsDestroyed);
+
+            loop.Server.AddGlobal<WlOutput.Server>(4, _ => null);
+            loop.Roundtrip();
+            Assert.DoesNotContain("wl_output", loop.Globals.Keys);
+        }
+
+        [Fact]
         public void AnExceptionFromAListenerComesOutOfTheDispatchingCall()
         {
             using var loop = new Loopback(server => server.AddGlobal<WlSeat.Server>(2, seat => { seat.Name("seat0"); return new Seat(); }));
