@@ -582,11 +582,10 @@ public sealed class XxTextInputV3 : WlProxy, IWlProxyTypeDescriptorProvider
     public enum ActionEnum : int
     {
         /// <summary>
-        /// These are the wire values as declared: None is 1 and Finish is 0. Compare by name, not
-        /// by order.
+        /// These are the wire values as declared: None is 0 and Finish is 1.
         /// </summary>
-        None = 1,
-        Finish = 0,
+        None = 0,
+        Finish = 1,
     }
     /// <remarks>Text input supported features.</remarks>
     [Flags]

@@ -88,6 +88,10 @@ namespace NWayland.Tests
             loop.Roundtrip();
             Assert.Equal((null, -1, 4), preedit);
             Assert.Equal(XxTextInputV3.ActionEnum.Finish, action);
+
+            manager.Input.PerformAction((XxTextInputV3.ActionEnum)1); // finish on the wire
+            loop.Roundtrip();
+            Assert.Equal(XxTextInputV3.ActionEnum.Finish, action);
         }
 
         // ---- InputMethodExperimentalV2 ----
