@@ -84,13 +84,9 @@ namespace NWayland.Tests
             Assert.Equal(Bytes, manager.Actions);
 
             manager.Input.PreeditString(null, -1, 4);
-            manager.Input.PerformAction(XxTextInputV3.ActionEnum.Finish);
-            loop.Roundtrip();
-            Assert.Equal((null, -1, 4), preedit);
-            Assert.Equal(XxTextInputV3.ActionEnum.Finish, action);
-
             manager.Input.PerformAction((XxTextInputV3.ActionEnum)1); // finish on the wire
             loop.Roundtrip();
+            Assert.Equal((null, -1, 4), preedit);
             Assert.Equal(XxTextInputV3.ActionEnum.Finish, action);
         }
 
